@@ -65,9 +65,8 @@ namespace SystemVariable
                         DataRow vRow = FindDataRow(vGlobalPropertyTable,key);
                         if (vRow == null)
                         {
-                            // A null property value throws here; the catch below then makes the
-                            // whole method return null, not a partial table.
-                            string value = GlobalProperty.GetInstance().GetPropertyValue(key).ToString();
+                            // A null property value is listed as an empty text.
+                            string value = System.Convert.ToString(GlobalProperty.GetInstance().GetPropertyValue(key));
                             Add_DataRow(vGlobalPropertyTable, key, value);
                         }
                     }

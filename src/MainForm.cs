@@ -2,7 +2,6 @@ using ClassDefine;
 using DataCommunications;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Controls;
-using DevExpress.XtraEditors.DXErrorProvider;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Columns;
@@ -27,7 +26,7 @@ namespace SystemVariable
     /// 从服务器获取相关系统的变量列表、业务类参数信息等
     /// 实现系统变量的新增、删除、修改等功能
     /// </summary>
-    public class MainForm: System.Windows.Forms.Form, ClassDefine.ISystemVarControl, ClassDefine.ISystemVariable
+    public class MainForm: System.Windows.Forms.Form, ISystemVarControl, ClassDefine.ISystemVariable
     {
         private System.ComponentModel.IContainer components;
         private DevExpress.XtraEditors.PanelControl panelControl_SystemVariable;
@@ -99,22 +98,22 @@ namespace SystemVariable
         {
             get
             {
-                return PublicVariable.StaticAttrible.YHM;
+                return StaticAttrible.YHM;
             }
             set
             {
-                PublicVariable.StaticAttrible.YHM = value;
+                StaticAttrible.YHM = value;
             }
         }
         public static string YHMM
         {
             get
             {
-                return PublicVariable.StaticAttrible.YHMM;
+                return StaticAttrible.YHMM;
             }
             set
             {
-                PublicVariable.StaticAttrible.YHMM = value;
+                StaticAttrible.YHMM = value;
             }
         }
         public static bool IsEnabled
@@ -1133,7 +1132,7 @@ namespace SystemVariable
                         else
                             vUserinfo = (e.Node.Tag as TreeExpandsObject).UserInfo;
                         if (vUserinfo != null)
-                            PublicVariable.StaticAttrible.YHMQC = vUserinfo.YHMQC;
+                            StaticAttrible.YHMQC = vUserinfo.YHMQC;
                         //修改UI控件属性
                         SetControl_YHZ(vUserinfo, (e.Node.Tag as TreeExpandsObject).DataRow_KM_E05);
                         DataRow vDataRow = (e.Node.Tag as TreeExpandsObject).DataRow_KM_E05;
@@ -2075,8 +2074,8 @@ namespace SystemVariable
         {
             bool flag = false;
             Hashtable ht = new Hashtable();
-            // If any part is empty, the key stays an empty Hashtable. The dictionary lookup below
-            // then runs with that key.
+            // If any part is empty, the key stays an empty Hashtable, which no recorded entry
+            // matches.
             if (!string.IsNullOrEmpty(serverip) && !string.IsNullOrEmpty(serviceid) && !string.IsNullOrEmpty(port) && !string.IsNullOrEmpty(xtid.ToString().Trim()))
             {
                 ht.Add("serverip", serverip);
@@ -2084,9 +2083,18 @@ namespace SystemVariable
                 ht.Add("port", port);
                 ht.Add("xtid", xtid);
             }
-            if (MyDict.ContainsKey(ht))
+            // Hashtable keys compare by reference, so the recorded entry is found by its values.
+            foreach (KeyValuePair<Hashtable, bool> vItem in MyDict)
             {
-                return MyDict.TryGetValue(ht, out flag);
+                bool vSame = vItem.Key.Count == ht.Count;
+                foreach (DictionaryEntry vEntry in ht)
+                {
+                    vSame = vSame && object.Equals(vItem.Key[vEntry.Key], vEntry.Value);
+                }
+                if (vSame)
+                {
+                    return vItem.Value;
+                }
             }
             return flag;
         }
@@ -2520,7 +2528,7 @@ namespace SystemVariable
                     }
                     // The existing loaded flag is passed back unchanged, so choosing a group does
                     // not force a reload.
-                    DataRow myrow = vSystemVariable.Km_E05_UpdateDataRow(appcode, name, PublicVariable.StaticAttrible.YHMQC, yhzbt,groups, vDataRow["loaded"].ToString());
+                    DataRow myrow = vSystemVariable.Km_E05_UpdateDataRow(appcode, name, StaticAttrible.YHMQC, yhzbt,groups, vDataRow["loaded"].ToString());
                     if (myrow != null)
                     {
                         (treeList_SystemVariable.FocusedNode.Tag as TreeExpandsObject).DataRow_KM_E05 = myrow;

@@ -10,8 +10,6 @@ using DataCommunications;
 
 namespace SystemVariable
 {
-    public delegate void GetDataSourceData(DataTable vDatatable);
-    public delegate void GetSystemValue(DataTable vDataTable);
     internal class SystemVariable
     {
 
@@ -1009,8 +1007,8 @@ namespace SystemVariable
                             {
                                 r["YHZNAME"] = yhzmc;
                                 // The group filter passed to the server has the form yhzmc in
-                                // 'admin' for group admin.
-                                r["YHZBT"] = Get_YhZ_BT(xtid, serverip, serverid, port, string.Format("yhzmc in {0}", "'" + yhzmc + "'"), _appcode);
+                                // ('admin') for group admin.
+                                r["YHZBT"] = Get_YhZ_BT(xtid, serverip, serverid, port, string.Format("yhzmc in ({0})", "'" + yhzmc + "'"), _appcode);
                                 break;
                             }
                         }
