@@ -136,12 +136,7 @@ namespace DataCommunications
                     vQuery.Append(i == 0 ? "?" : "&");
                     vQuery.Append(nameValues[i]).Append("=").Append(Uri.EscapeDataString(nameValues[i + 1] ?? ""));
                 }
-                Uri vUri;
-                if (!Uri.TryCreate(url + vQuery.ToString(), UriKind.Absolute, out vUri) || (vUri.Scheme != Uri.UriSchemeHttp && vUri.Scheme != Uri.UriSchemeHttps))
-                {
-                    return "ERROR: bad server address '" + url + "'";
-                }
-                HttpWebRequest vRequest = (HttpWebRequest)WebRequest.Create(vUri);
+                HttpWebRequest vRequest = (HttpWebRequest)WebRequest.Create(url + vQuery.ToString());
                 vRequest.Method = "GET";
                 vRequest.Timeout = RequestTimeout;
                 vRequest.ReadWriteTimeout = RequestTimeout;
