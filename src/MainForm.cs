@@ -1502,7 +1502,6 @@ namespace SystemVariable
                         string ss = vDataRow["blmc"].ToString();
 
                         comboBoxEdit_MRZ.Text = vDataRow["mrz"].ToString();
-                        comboBoxEdit_VALUE.Text = vDataRow["value"].ToString();
 
                         // A missing or non-numeric xsms, or any value outside 1 to 3, shows as
                         // manual entry (index 0).
@@ -1527,6 +1526,7 @@ namespace SystemVariable
                                 break;
                             default:
                                 comboBoxEdit_XSMS.SelectedIndex = 0;
+                                comboBoxEdit_VALUE.Text = vDataRow["value"].ToString();
                                 break;
                         }
                     }
@@ -1800,7 +1800,7 @@ namespace SystemVariable
                 DataRow dataRow = SystemVariable.GetIntance().FindRow(XTID, Name,appcode);
                 if(dataRow==null)
                 {
-                SystemVariable.GetIntance().SystemVariable_AddRow(SystemVariable.GetIntance().SystemVariableDataSet.Tables["SystemVariable"], Name, "", "1" ,ispublic, DataType, Value, "", "", "0", Expression, "", XTID,appcode, Guid.NewGuid().ToString("N"),"");
+                SystemVariable.GetIntance().AllSystemVariable_Opertion(SystemVariable.GetIntance().SystemVariable_AddRow(SystemVariable.GetIntance().SystemVariableDataSet.Tables["SystemVariable"], Name, "", "1" ,ispublic, DataType, Value, "", "", "0", Expression, "", XTID,appcode, Guid.NewGuid().ToString("N"),""), false);
                 return true;
                  }
                 else
@@ -2702,7 +2702,6 @@ namespace SystemVariable
                         string ss = vDataRow["blmc"].ToString();
 
                         comboBoxEdit_MRZ.Text = vDataRow["mrz"].ToString();
-                        comboBoxEdit_VALUE.Text = vDataRow["value"].ToString();
 
                         int xsms = 0;
                         if (vDataRow["xsms"] != null)
@@ -2722,6 +2721,7 @@ namespace SystemVariable
                                 break;
                             default:
                                 comboBoxEdit_XSMS.SelectedIndex = 0;
+                                comboBoxEdit_VALUE.Text = vDataRow["value"].ToString();
                                 break;
                         }
                     }

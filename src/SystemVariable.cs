@@ -834,8 +834,9 @@ namespace SystemVariable
         }
 
         /// <summary>
-        /// Local version: reads from the cache only and resolves references. It returns null when
-        /// the system or the variable is unknown. It also sets the global group fields for that
+        /// Local version: reads from the cache only. Passing type "value" (in any case) returns the
+        /// resolved value; any other type returns that column as stored. It returns null when the
+        /// system or the variable is unknown. It also sets the global group fields for that
         /// system, a side effect that later callers of StaticAttrible see.
         /// </summary>
         public string GetValueByName(string Name, string xtid, string serverip, string serverid, string port, string type, string appcode)
@@ -849,6 +850,8 @@ namespace SystemVariable
                     DataRow vDataRow1 = FindRow(v_AllSystemVariableTable, xtid, Name, vDataRow["app_code"].ToString());
                     if (vDataRow1 != null)
                     {
+                        if (type.ToLower() != "value")
+                            return vDataRow1[type].ToString();
                         string value = vDataRow1["value"].ToString();
                         GetRealValue(vDataRow1, ref value);
                         return value;

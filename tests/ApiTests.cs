@@ -36,6 +36,8 @@ namespace Tests
         {
             MainForm vForm = Start();
             Assert.Equal("NUMBER", vForm.getValueDataType("FLAGS", "1", Ip, Svc, Port, "TA"));
+            // The system is cached now; a variable with a value still gives its type.
+            Assert.Equal("VARCHAR", vForm.getValueDataType("HOST", "1", Ip, Svc, Port, "TA"));
             Assert.Equal("NUMBER", vForm.getValueDataType("FLAGS", "1", "T1"));
         }
 
@@ -57,6 +59,7 @@ namespace Tests
             Select(vForm, "测试系统一");
             Assert.True(vForm.createValue("1", "NEWONE", "DATE", "2020-01-01", "", false, "T1"));
             Assert.Equal("DATE", Row(vForm, "NEWONE")["sjlx"]);
+            Assert.Equal("DATE", vForm.getValueDataType("NEWONE", "1", "T1"));
             Assert.False(vForm.createValue("1", "HOST", "VARCHAR", "x", "", false, "T1"));
         }
 

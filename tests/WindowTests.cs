@@ -167,6 +167,11 @@ namespace Tests
             Ui(delegate { Find<ComboBoxEdit>(vForm, "comboBoxEdit_XSMS").SelectedIndex = 2; });
             Assert.Equal("2", Row(vForm, "REGION")["xsms"]);
             Assert.Equal("华东", Row(vForm, "REGION")["value"]);
+            // A typed row reached from a list-mode row shows and keeps its value.
+            Focus(vForm, "MIDDLE");
+            Assert.Equal("$HOST", vValue.Text);
+            Focus(vForm, "HOST");
+            Assert.Equal("$HOST", Row(vForm, "MIDDLE")["value"]);
         }
 
         [Fact]
