@@ -2195,11 +2195,13 @@ namespace SystemVariable
                         {
                             comboBoxEdit_VALUE.Properties.Items.Add(vObject.ToString());
                         }
-                        // The first loaded value is selected automatically. This raises
-                        // SelectedValueChanged, which writes that value into the focused row.
+                        // The focused row's own value is selected when it is in the list, else
+                        // the first value. This raises SelectedValueChanged, which writes the
+                        // selection into the focused row.
                         if (comboBoxEdit_VALUE.Properties.Items.Count > 0)
                         {
-                            comboBoxEdit_VALUE.SelectedIndex = 0;
+                            int vIndex = comboBoxEdit_VALUE.Properties.Items.IndexOf(gridView_SystemVariableTable.GetDataRow(gridView_SystemVariableTable.FocusedRowHandle)["value"].ToString());
+                            comboBoxEdit_VALUE.SelectedIndex = vIndex > 0 ? vIndex : 0;
                         }
                     }
                 }

@@ -1932,14 +1932,18 @@ namespace SystemVariable
         /// the same xt_id and app_code. That variable's value replaces this one, and it is resolved
         /// again by recursion. For example, "$HOST" takes the value of the variable named HOST. If
         /// the referenced name is not found, the converted text is returned unchanged, "$" and all.
-        /// Any exception leaves value as it stood at that moment.
+        /// Any exception leaves value as it stood at that moment. A reference back to a variable
+        /// already on the chain is left unresolved, as an unknown name is.
         /// </summary>
-        private void GetRealValue(DataRow vDataRow, ref string value)
+        private void GetRealValue(DataRow vDataRow, ref string value, List<DataRow> vChain = null)
         {
             try
             {
                 if (v_AllSystemVariableTable != null && vDataRow != null)
                 {
+                    if (vChain == null)
+                        vChain = new List<DataRow>();
+                    vChain.Add(vDataRow);
                     //对关键字进行一次转换
                     value = vDataRow["value"].ToString().Trim();
                     //判断value是否为 ''，如果为'' 则赋值为mrz
@@ -1960,7 +1964,7 @@ namespace SystemVariable
                         //获取值
                         value1 = value1.Substring(indexid + 1);
                         DataRow vDataRow1 = FindRow(vDataRow["xt_id"].ToString(), value1, vDataRow["app_code"].ToString());
-                        if (vDataRow1 != null)
+                        if (vDataRow1 != null && !vChain.Contains(vDataRow1))
                         {
                             //对关键字进行一次转换
                             value = vDataRow1["value"].ToString().Trim();
@@ -1974,7 +1978,7 @@ namespace SystemVariable
                                 value = Const_MRZ.GetConstValue(vDataRow1["mrz"].ToString());
                             }
                             // Recursing lets a chain such as A -> $B -> $C end at C's value.
-                            GetRealValue(vDataRow1, ref value);
+                            GetRealValue(vDataRow1, ref value, vChain);
                         }
                     }
                 }

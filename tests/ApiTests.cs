@@ -29,6 +29,9 @@ namespace Tests
             Assert.Equal("$MIDDLE", vForm.getValueByName("ALIAS", "1", "T1"));
             vForm.setValueByName("HOST", "cached", "1", "T1");
             Assert.Equal("cached", vForm.getValueByName("ALIAS", "1", Ip, Svc, Port, "TA"));
+            // A chain that comes back to itself stops at the repeated reference.
+            vForm.setValueByName("HOST", "$ALIAS", "1", "T1");
+            Assert.Equal("$ALIAS", vForm.getValueByName("ALIAS", "1", Ip, Svc, Port, "TA"));
         }
 
         [Fact]

@@ -167,11 +167,16 @@ namespace Tests
             Ui(delegate { Find<ComboBoxEdit>(vForm, "comboBoxEdit_XSMS").SelectedIndex = 2; });
             Assert.Equal("2", Row(vForm, "REGION")["xsms"]);
             Assert.Equal("华东", Row(vForm, "REGION")["value"]);
+            Ui(delegate { vValue.SelectedIndex = 1; });
             // A typed row reached from a list-mode row shows and keeps its value.
             Focus(vForm, "MIDDLE");
             Assert.Equal("$HOST", vValue.Text);
             Focus(vForm, "HOST");
             Assert.Equal("$HOST", Row(vForm, "MIDDLE")["value"]);
+            // Coming back, the list shows the row's own pick, not the first value.
+            Focus(vForm, "REGION");
+            Assert.Equal("华北", vValue.Text);
+            Assert.Equal("华北", Row(vForm, "REGION")["value"]);
         }
 
         [Fact]
