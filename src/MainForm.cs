@@ -1028,8 +1028,7 @@ namespace SystemVariable
                 comboBoxEdit_VALUE.Text = "";
                 comboBoxEdit_VALUE.Properties.Items.Clear();
                 ComboBoxEdit combolistBox = sender as ComboBoxEdit;
-                int tmp = combolistBox.SelectedIndex;
-                switch (tmp)
+                switch (combolistBox.SelectedIndex)
                 {
                     case 0:
                         comboBoxEdit_QZBDS.Enabled = false;
@@ -1499,8 +1498,6 @@ namespace SystemVariable
                             Set_groupControl_Baseinfo_Enabled(true);
                             simpleButton_Delete.Enabled = true;
                         }
-                        string ss = vDataRow["blmc"].ToString();
-
                         comboBoxEdit_MRZ.Text = vDataRow["mrz"].ToString();
 
                         // A missing or non-numeric xsms, or any value outside 1 to 3, shows as
@@ -1512,8 +1509,7 @@ namespace SystemVariable
                         // fire again when the mode is unchanged. That reruns the expression and
                         // value loading for modes 1 to 3.
                         comboBoxEdit_XSMS.SelectedIndex = 0;
-                        int intss = xsms;
-                        switch (intss)
+                        switch (xsms)
                         {
                             case 1:
                                 comboBoxEdit_XSMS.SelectedIndex = 1;
@@ -2072,7 +2068,6 @@ namespace SystemVariable
         /// <returns></returns>
         public static bool ReturnFlag(string serverip, string serviceid, string port, int xtid)
         {
-            bool flag = false;
             Hashtable ht = new Hashtable();
             // If any part is empty, the key stays an empty Hashtable, which no recorded entry
             // matches.
@@ -2096,7 +2091,7 @@ namespace SystemVariable
                     return vItem.Value;
                 }
             }
-            return flag;
+            return false;
         }
         /// <summary>
         /// 添加字典的相关返回值
@@ -2632,7 +2627,6 @@ namespace SystemVariable
                         ClearValue(true);
                         DataRow vDataRow = (treeList_SystemVariable.FocusedNode.Tag as TreeExpandsObject).DataRow_KM_E05;
                         string appcode = vDataRow["app_code"].ToString();
-                        DataRow vDataRow_SystemVariable = vSystemVariable.FindSystemTableRow(appcode);
                         // The reload always calls the server, whatever the loaded flag says.
                         GetVariableTab(vDataRow, treeList_SystemVariable.FocusedNode.Tag as TreeExpandsObject);
                         ChangeCaption(gridView_SystemVariableTable);
@@ -2701,16 +2695,13 @@ namespace SystemVariable
                             Set_groupControl_Baseinfo_Enabled(true);
                             simpleButton_Delete.Enabled = true;
                         }
-                        string ss = vDataRow["blmc"].ToString();
-
                         comboBoxEdit_MRZ.Text = vDataRow["mrz"].ToString();
 
                         int xsms = 0;
                         if (vDataRow["xsms"] != null)
                             int.TryParse(vDataRow["xsms"].ToString(), out xsms);
                         comboBoxEdit_XSMS.SelectedIndex = 0;
-                        int intss = xsms;
-                        switch (intss)
+                        switch (xsms)
                         {
                             case 1:
                                 comboBoxEdit_XSMS.SelectedIndex = 1;

@@ -484,7 +484,6 @@ namespace SystemVariable
                 if (
                     vDataRow != null &&
                     v_AllSystemVariableTable != null &&
-                    vDataRow.RowState != DataRowState.Deleted &&
                     vDataRow.RowState != DataRowState.Deleted
                     )
                 {
@@ -981,8 +980,6 @@ namespace SystemVariable
                 }
                 catch (Exception ex)
                 {
-                    string sMsg = ex.Message;
-                    string sTrace = ex.StackTrace;
                 }
             }
             return false;
@@ -1567,9 +1564,7 @@ namespace SystemVariable
                         sSKeyValuePairList.Add(p);
                     }
 
-                    string yhzName = yhzname1;
-                    string YHZBT = yhzbt;
-                    sSKeyValuePairList = ReturnDefaultKeyPair(sSKeyValuePairList, yhzName, YHZBT);
+                    sSKeyValuePairList = ReturnDefaultKeyPair(sSKeyValuePairList, yhzname1, yhzbt);
                     return sSKeyValuePairList;
                 }
 
@@ -1611,7 +1606,7 @@ namespace SystemVariable
                         DataRow vDataRow = FindSystemTableRow(xtid, serverip, serverid, port, _appcode);
                         if (vDataRow != null)
                         {
-                            vDataRow["YHZNAME"] = yhzbtlist[0].ToString();
+                            vDataRow["YHZNAME"] = yhzbtlist[0];
                         }
                         else
                         {
@@ -1619,10 +1614,10 @@ namespace SystemVariable
                             string mc = GlobalResource.GetResourceValue(GlobalCulture.CurrentCulture, "SystemVariable.SystemVariable", "ErrorMsg");
                             string apptitle = GlobalResource.GetResourceValue(GlobalCulture.CurrentCulture, "SystemVariable.SystemVariable", "ErrorMsgTitle");
                             //这是冻结暂存控制台的系统，有用户登录，但是图元并没有加载......
-                            string yhzbt = GetYhZBT(xtid, serverip, serverid, port, yhzbtlist[0].ToString(), _appcode);
-                            Km_E05_AddDataRow(app_code, xtid, serverip, serverid, port, yhzbtlist[0].ToString(), vDataSet.Tables[0].Rows[0]["yhmqc"].ToString(), yhzbt, "", mc, apptitle, "FALSE", _appcode);
+                            string yhzbt = GetYhZBT(xtid, serverip, serverid, port, yhzbtlist[0], _appcode);
+                            Km_E05_AddDataRow(app_code, xtid, serverip, serverid, port, yhzbtlist[0], vDataSet.Tables[0].Rows[0]["yhmqc"].ToString(), yhzbt, "", mc, apptitle, "FALSE", _appcode);
                         }
-                        return yhzbtlist[0].ToString();
+                        return yhzbtlist[0];
                     }
                 }
             }
@@ -1769,7 +1764,7 @@ namespace SystemVariable
                         {
                             // Only the first group counts. If groupnames is empty, Split returns
                             // one empty string, so the group name becomes "".
-                            yhzmc = vDataSet.Tables[0].Rows[0]["groupnames"].ToString().Split(new char[] { ',' })[0].ToString();
+                            yhzmc = vDataSet.Tables[0].Rows[0]["groupnames"].ToString().Split(new char[] { ',' })[0];
                             yhmqc = vDataSet.Tables[0].Rows[0]["yhmqc"].ToString();
 
                             yhzbtlist = DataCommunication.GetInstance().GetGroup(serverip, serverid, port, yhzmc, _appcode);

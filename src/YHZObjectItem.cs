@@ -33,7 +33,7 @@ namespace SystemVariable
         public override string ToString()
         {
             if (yhzmc != null) {
-                return yhzmc.ToString();
+                return yhzmc;
             }
             return base.ToString();
         }
