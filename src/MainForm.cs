@@ -1056,8 +1056,8 @@ namespace SystemVariable
             TreeListNode vTreeListNode;
             // The public root is always added first, and the global-variable root always last,
             // even when the table is null.
-            TreeListNode vfatherNoed = treeList_SystemVariable.AppendNode(new object[] { "公用参数" }, -1);
-            vfatherNoed.Tag = null;
+            TreeListNode vfatherNode = treeList_SystemVariable.AppendNode(new object[] { "公用参数" }, -1);
+            vfatherNode.Tag = null;
             // An exception from a malformed row is swallowed. Rows added before it remain, and the
             // remaining rows are skipped.
             try
@@ -1068,7 +1068,7 @@ namespace SystemVariable
                     {
                         TreeExpandsObject vTreeExpandsObject = new TreeExpandsObject();
                         vTreeExpandsObject.DataRow_KM_E05 = vDataRow;
-                        vTreeListNode = treeList_SystemVariable.AppendNode(new object[] { vDataRow["xtmc"].ToString(),vDataRow["app_code"].ToString() },vfatherNoed);
+                        vTreeListNode = treeList_SystemVariable.AppendNode(new object[] { vDataRow["xtmc"].ToString(),vDataRow["app_code"].ToString() },vfatherNode);
                         vTreeListNode.Tag = vTreeExpandsObject;
                     }
                 }
@@ -1076,10 +1076,10 @@ namespace SystemVariable
             catch (Exception)
             {
             }
-            vfatherNoed = treeList_SystemVariable.AppendNode(new object[] { "全局变量" }, -1);
+            vfatherNode = treeList_SystemVariable.AppendNode(new object[] { "全局变量" }, -1);
             // The int tag 100 is what FocusedNodeChanged checks to show the global-property grid.
             // Any int tag would be routed the same way.
-            vfatherNoed.Tag = 100;
+            vfatherNode.Tag = 100;
             this.treeList_SystemVariable.EndUpdate();
         }
 
@@ -1233,18 +1233,18 @@ namespace SystemVariable
             // the table key.
             int.TryParse(vDataRow["XT_ID"].ToString(), out xt_id);
             //从服务器获取系统变量定义数据
-            string retrunvalue = DataCommunication.GetInstance().GetSystemSetting(ipaddress, fwid, port, xt_id,tyrzappcode);
+            string returnvalue = DataCommunication.GetInstance().GetSystemSetting(ipaddress, fwid, port, xt_id,tyrzappcode);
             // Any response that contains "ERROR" anywhere, in any case, is treated as a failure. A
             // failure still installs an empty variable table, so the grid never keeps the previous
             // system's rows.
-            if ((retrunvalue != null) && (retrunvalue.Trim() != "") && (retrunvalue.ToUpper().IndexOf("ERROR") < 0))
+            if ((returnvalue != null) && (returnvalue.Trim() != "") && (returnvalue.ToUpper().IndexOf("ERROR") < 0))
             {
                 try
                 {
                     // SystemVariableDataSet is shared through the singleton. Every load replaces
                     // it, so it only ever holds the most recently loaded system.
                     SystemVariable.GetIntance().SystemVariableDataSet = new DataSet();
-                    SystemVariable.GetIntance().SystemVariableDataSet.ReadXml(CreateXmlReader(retrunvalue));
+                    SystemVariable.GetIntance().SystemVariableDataSet.ReadXml(CreateXmlReader(returnvalue));
                     DataTable vDataTable_KM_A02 = SystemVariable.GetIntance().CreateOrSetting_SystemVariableTable(SystemVariable.GetIntance().SystemVariableDataSet, xt_id.ToString(), appcode);
                     this.gridControl_SystemVariable.DataSource = vDataTable_KM_A02;
                     mytree.DataTable_KM_A02 = vDataTable_KM_A02;
@@ -1266,9 +1266,9 @@ namespace SystemVariable
                 mytree.DataTable_KM_A02 = vDataTable_KM_A02;
                 // A message is shown only when the server returned error text. An empty or null
                 // reply silently gives an empty table.
-                if ((retrunvalue != null) && (retrunvalue.Trim() != ""))
+                if ((returnvalue != null) && (returnvalue.Trim() != ""))
                 {
-                   XtraMessageBox.Show(Global.GlobalResource.GetResourceValue(Global.GlobalCulture.CurrentCulture, "SystemVariable.MainForm", "Message3") + retrunvalue);
+                   XtraMessageBox.Show(Global.GlobalResource.GetResourceValue(Global.GlobalCulture.CurrentCulture, "SystemVariable.MainForm", "Message3") + returnvalue);
                 }
             }
 
@@ -1304,14 +1304,14 @@ namespace SystemVariable
             if (vGridView != null)
             {
                 // 是否显示
-                RepositoryItemTextEdit repositoryItemComboBox_sfxs = new RepositoryItemTextEdit();
-                repositoryItemComboBox_sfxs.FormatEditValue += new ConvertEditValueEventHandler(repositoryItemCheckEdit1_FormatEditValue);
+                RepositoryItemTextEdit repositoryItemTextEdit_sfxs = new RepositoryItemTextEdit();
+                repositoryItemTextEdit_sfxs.FormatEditValue += new ConvertEditValueEventHandler(repositoryItemTextEdit_sfxs_FormatEditValue);
                 // 变量类型
-                RepositoryItemTextEdit repositoryItemComboBox_lx = new RepositoryItemTextEdit();
-                repositoryItemComboBox_lx.FormatEditValue += new ConvertEditValueEventHandler(repositoryItemCheckEdit2_FormatEditValue);
+                RepositoryItemTextEdit repositoryItemTextEdit_lx = new RepositoryItemTextEdit();
+                repositoryItemTextEdit_lx.FormatEditValue += new ConvertEditValueEventHandler(repositoryItemTextEdit_lx_FormatEditValue);
                 // 显示模式
-                RepositoryItemTextEdit repositoryItemComboBox_xsms = new RepositoryItemTextEdit();
-                repositoryItemComboBox_xsms.FormatEditValue += new ConvertEditValueEventHandler(repositoryItemCheckEdit4_FormatEditValue);
+                RepositoryItemTextEdit repositoryItemTextEdit_xsms = new RepositoryItemTextEdit();
+                repositoryItemTextEdit_xsms.FormatEditValue += new ConvertEditValueEventHandler(repositoryItemTextEdit_xsms_FormatEditValue);
                 
                 if (vGridView.Columns["blmc"] != null)
                 {
@@ -1326,13 +1326,13 @@ namespace SystemVariable
                 if (vGridView.Columns["sfxs"] != null)
                 {
                     vGridView.Columns["sfxs"].Caption = Global.GlobalResource.GetResourceValue(Global.GlobalCulture.CurrentCulture, "SystemVariable.MainForm", "Message8");
-                    vGridView.Columns["sfxs"].ColumnEdit = repositoryItemComboBox_sfxs;
+                    vGridView.Columns["sfxs"].ColumnEdit = repositoryItemTextEdit_sfxs;
                     vGridView.Columns["sfxs"].OptionsColumn.ReadOnly = true;
                 }
                 if (vGridView.Columns["lx"] != null)
                 {
                     vGridView.Columns["lx"].Caption = Global.GlobalResource.GetResourceValue(Global.GlobalCulture.CurrentCulture, "SystemVariable.MainForm", "Message9");
-                    vGridView.Columns["lx"].ColumnEdit = repositoryItemComboBox_lx;
+                    vGridView.Columns["lx"].ColumnEdit = repositoryItemTextEdit_lx;
                     vGridView.Columns["lx"].OptionsColumn.ReadOnly = true;
                 }
                 if (vGridView.Columns["sjlx"] != null)
@@ -1348,19 +1348,19 @@ namespace SystemVariable
                 if (vGridView.Columns["cdbt"] != null)
                 {
                     vGridView.Columns["cdbt"].Caption = Global.GlobalResource.GetResourceValue(Global.GlobalCulture.CurrentCulture, "SystemVariable.MainForm", "Message12");
-                    vGridView.Columns["cdbt"].ColumnEdit = repositoryItemComboBox_sfxs;
+                    vGridView.Columns["cdbt"].ColumnEdit = repositoryItemTextEdit_sfxs;
                     vGridView.Columns["cdbt"].OptionsColumn.ReadOnly = true;
                 }
                 if (vGridView.Columns["jmbtxs"] != null)
                 {
                     vGridView.Columns["jmbtxs"].Caption = Global.GlobalResource.GetResourceValue(Global.GlobalCulture.CurrentCulture, "SystemVariable.MainForm", "Message13");
-                    vGridView.Columns["jmbtxs"].ColumnEdit = repositoryItemComboBox_sfxs;
+                    vGridView.Columns["jmbtxs"].ColumnEdit = repositoryItemTextEdit_sfxs;
                     vGridView.Columns["jmbtxs"].OptionsColumn.ReadOnly = true;
                 }
                 if (vGridView.Columns["xsms"] != null)
                 {
                     vGridView.Columns["xsms"].Caption = Global.GlobalResource.GetResourceValue(Global.GlobalCulture.CurrentCulture, "SystemVariable.MainForm", "Message14");
-                    vGridView.Columns["xsms"].ColumnEdit = repositoryItemComboBox_xsms;
+                    vGridView.Columns["xsms"].ColumnEdit = repositoryItemTextEdit_xsms;
                     vGridView.Columns["xsms"].OptionsColumn.ReadOnly = true;
                 }
                 if (vGridView.Columns["qzbds"] != null)
@@ -1399,7 +1399,7 @@ namespace SystemVariable
         /// <summary>
         /// Only the codes "0" and "1" are translated. Any other text is shown as stored.
         /// </summary>
-        private void repositoryItemCheckEdit1_FormatEditValue(object sender, DevExpress.XtraEditors.Controls.ConvertEditValueEventArgs e)
+        private void repositoryItemTextEdit_sfxs_FormatEditValue(object sender, DevExpress.XtraEditors.Controls.ConvertEditValueEventArgs e)
         {
             if (e.Value != null)
             {
@@ -1417,7 +1417,7 @@ namespace SystemVariable
         /// <summary>
         /// The codes 0 to 3 map in the same order as the comboBoxEdit_XSMS items.
         /// </summary>
-        private void repositoryItemCheckEdit4_FormatEditValue(object sender, DevExpress.XtraEditors.Controls.ConvertEditValueEventArgs e)
+        private void repositoryItemTextEdit_xsms_FormatEditValue(object sender, DevExpress.XtraEditors.Controls.ConvertEditValueEventArgs e)
         {
             if (e.Value != null)
             {
@@ -1438,7 +1438,7 @@ namespace SystemVariable
                 }
             }
         }
-        private void repositoryItemCheckEdit2_FormatEditValue(object sender, DevExpress.XtraEditors.Controls.ConvertEditValueEventArgs e)
+        private void repositoryItemTextEdit_lx_FormatEditValue(object sender, DevExpress.XtraEditors.Controls.ConvertEditValueEventArgs e)
         {
             if (e.Value != null)
             {
@@ -1849,7 +1849,7 @@ namespace SystemVariable
             }
             else
             {
-                temp = SystemVariable.GetIntance().GetDataFormServer(xtid, serverip, serverid, port, appcode);
+                temp = SystemVariable.GetIntance().GetDataFromServer(xtid, serverip, serverid, port, appcode);
             }
             // If no list is produced, the default pairs are built from the user group stored for
             // this server. They are empty strings when no stored row is found.
@@ -2519,7 +2519,7 @@ namespace SystemVariable
                         if (vhashTable.Contains(name))
                         {
                             YHZObjectItem myitem = vhashTable[name] as YHZObjectItem;
-                            groups = myitem.USEERS;
+                            groups = myitem.USERS;
                             yhzbt = myitem.YHZBT;
                         }
                     }

@@ -954,8 +954,8 @@ namespace SystemVariable
             {
                 try
                 {
-                    string vPassWord = GlobalProperty.GetInstance().GetPropertyValue("USERNAME").ToString();
-                    String vDirectory = Path.Combine(SystemConst.vUserResourceDir, vPassWord);
+                    string vUserName = GlobalProperty.GetInstance().GetPropertyValue("USERNAME").ToString();
+                    String vDirectory = Path.Combine(SystemConst.vUserResourceDir, vUserName);
                     if (!Directory.Exists(vDirectory))
                     {
                         Directory.CreateDirectory(vDirectory);
@@ -1028,7 +1028,7 @@ namespace SystemVariable
                         string yhzbt = "";
                         string yhmqc = "";
                         string users = "";
-                        InitSystemTableFormServierId(xtid, serverip, serverid, port, ref app_code, ref yhzmc, ref yhmqc, ref yhzbt, ref users, _appcode);
+                        InitSystemTableFromServerId(xtid, serverip, serverid, port, ref app_code, ref yhzmc, ref yhmqc, ref yhzbt, ref users, _appcode);
                         //这是冻结暂存控制台的系统，由于有登录的管理员组，重新建立KM_E05的变量值......
                         CreateKm_e05DataSource(ref app_code, xtid, serverip, serverid, port, yhzmc, yhmqc, yhzbt, users, "TRUE", _appcode);
                     }
@@ -1411,11 +1411,11 @@ namespace SystemVariable
         {
             try
             {
-                string systemsetting = DataCommunication.GetInstance().GetUser(serverip, serverid, port, StaticAttrible.YHM, appcode);
-                if (systemsetting != null && systemsetting.Trim() != "" && systemsetting.ToUpper().IndexOf("ERROR") < 0)
+                string user = DataCommunication.GetInstance().GetUser(serverip, serverid, port, StaticAttrible.YHM, appcode);
+                if (user != null && user.Trim() != "" && user.ToUpper().IndexOf("ERROR") < 0)
                 {
                     DataSet vDataSet = new DataSet();
-                    vDataSet.ReadXml(new StringReader(systemsetting));
+                    vDataSet.ReadXml(new StringReader(user));
                     if (vDataSet != null && vDataSet.Tables.Count > 0 && vDataSet.Tables[0].Rows.Count > 0)
                     {
                         string groupnames = vDataSet.Tables[0].Rows[0]["groupnames"].ToString();
@@ -1528,7 +1528,7 @@ namespace SystemVariable
         /// variables into the local cache. If the server answer is unusable, the list holds only
         /// the group entries.
         /// </summary>
-        public List<SKeyValuePair> GetDataFormServer(string xtid, string serverip, string serverid, string port, string _appcode)
+        public List<SKeyValuePair> GetDataFromServer(string xtid, string serverip, string serverid, string port, string _appcode)
         {
             int xt_id = 0;
             int.TryParse(xtid, out xt_id);
@@ -1546,7 +1546,7 @@ namespace SystemVariable
                 vDataSet.ReadXml(new StringReader(systemsetting));
                 if (vDataSet.Tables.Count > 0 && vDataSet.Tables[0].Rows.Count > 0)
                 {
-                    InitSystemTableFormServierId(xtid, serverip, serverid, port, ref appcode, ref yhzname1, ref yhmqc, ref yhzbt, ref users, _appcode);
+                    InitSystemTableFromServerId(xtid, serverip, serverid, port, ref appcode, ref yhzname1, ref yhmqc, ref yhzbt, ref users, _appcode);
                     //这是冻结暂存控制台的系统，由于有登录的管理员组，重新建立KM_E05的变量值......
                     CreateKm_e05DataSource(ref appcode, xtid, serverip, serverid, port, yhzname1, yhmqc, yhzbt, users, "TRUE", _appcode);
                     // SetStaticValue must follow CreateKm_e05DataSource, because it reads the row
@@ -1572,7 +1572,7 @@ namespace SystemVariable
             //这是冻结暂存控制台的系统，由于有登录的管理员组，重新建立KM_E05的变量值......
             if (yhzname1 == null || yhzname1.Trim() == "")
             {
-                InitSystemTableFormServierId(xtid, serverip, serverid, port, ref appcode, ref yhzname1, ref yhmqc, ref yhzbt, ref users, _appcode);
+                InitSystemTableFromServerId(xtid, serverip, serverid, port, ref appcode, ref yhzname1, ref yhmqc, ref yhzbt, ref users, _appcode);
                 CreateKm_e05DataSource(ref appcode, xtid, serverip, serverid, port, yhzname1, yhmqc, yhzbt, users, "TRUE", _appcode);
                 SetStaticValue(appcode);
             }
@@ -1602,11 +1602,11 @@ namespace SystemVariable
                     if (groupnames.Trim() != "")
                     {
                         // For example, groupnames "admin,ops" yields "admin".
-                        string[] yhzbtlist = groupnames.Split(new char[]{','});
+                        string[] yhzmclist = groupnames.Split(new char[]{','});
                         DataRow vDataRow = FindSystemTableRow(xtid, serverip, serverid, port, _appcode);
                         if (vDataRow != null)
                         {
-                            vDataRow["YHZNAME"] = yhzbtlist[0];
+                            vDataRow["YHZNAME"] = yhzmclist[0];
                         }
                         else
                         {
@@ -1614,10 +1614,10 @@ namespace SystemVariable
                             string mc = GlobalResource.GetResourceValue(GlobalCulture.CurrentCulture, "SystemVariable.SystemVariable", "ErrorMsg");
                             string apptitle = GlobalResource.GetResourceValue(GlobalCulture.CurrentCulture, "SystemVariable.SystemVariable", "ErrorMsgTitle");
                             //这是冻结暂存控制台的系统，有用户登录，但是图元并没有加载......
-                            string yhzbt = GetYhZBT(xtid, serverip, serverid, port, yhzbtlist[0], _appcode);
-                            Km_E05_AddDataRow(app_code, xtid, serverip, serverid, port, yhzbtlist[0], vDataSet.Tables[0].Rows[0]["yhmqc"].ToString(), yhzbt, "", mc, apptitle, "FALSE", _appcode);
+                            string yhzbt = GetYhZBT(xtid, serverip, serverid, port, yhzmclist[0], _appcode);
+                            Km_E05_AddDataRow(app_code, xtid, serverip, serverid, port, yhzmclist[0], vDataSet.Tables[0].Rows[0]["yhmqc"].ToString(), yhzbt, "", mc, apptitle, "FALSE", _appcode);
                         }
-                        return yhzbtlist[0];
+                        return yhzmclist[0];
                     }
                 }
             }
@@ -1630,11 +1630,11 @@ namespace SystemVariable
         /// </summary>
         public string GetYhZBT(string xtid, string serverip, string serverid, string port, string groupname, string _appcode)
         {
-            string user = DataCommunication.GetInstance().GetGroup(serverip, serverid, port, groupname, _appcode);
-            if (user != null && user.Trim() != "" && user.ToUpper().IndexOf("ERROR") < 0)
+            string group = DataCommunication.GetInstance().GetGroup(serverip, serverid, port, groupname, _appcode);
+            if (group != null && group.Trim() != "" && group.ToUpper().IndexOf("ERROR") < 0)
             {
                 DataSet vDataSet = new DataSet();
-                vDataSet.ReadXml(new StringReader(user));
+                vDataSet.ReadXml(new StringReader(group));
                 if (vDataSet != null && vDataSet.Tables.Count > 0 && vDataSet.Tables[0].Rows.Count > 0)
                 {
                     string yhzbt = vDataSet.Tables[0].Rows[0]["yhzbt"].ToString();
@@ -1688,7 +1688,7 @@ namespace SystemVariable
                     string yhmqc = "";
                     string yhzbt = "";
                     string users = "";
-                    InitSystemTableFormServierId(xtid, serverip, serverid, port, ref Appcode, ref yhzname, ref yhmqc, ref yhzbt, ref users,_appcode);
+                    InitSystemTableFromServerId(xtid, serverip, serverid, port, ref Appcode, ref yhzname, ref yhmqc, ref yhzbt, ref users,_appcode);
                     //这是冻结暂存控制台的系统，有登录用户，但是图元并没有加载......
                     CreateKm_e05DataSource(ref Appcode, xtid, serverip, serverid, port, yhzname, yhmqc, yhzbt, users, "TRUE", _appcode);
                     SetStaticValue(Appcode);
@@ -1725,7 +1725,7 @@ namespace SystemVariable
         /// then that group's title. Any value not found keeps what the caller passed in, and
         /// exceptions are swallowed.
         /// </summary>
-        private void InitSystemTableFormServierId(string xtid, string serverip, string serverid, string port, ref string appcode, ref string yhzmc, ref string yhmqc, ref string yhzbt, ref string users, string _appcode)
+        private void InitSystemTableFromServerId(string xtid, string serverip, string serverid, string port, ref string appcode, ref string yhzmc, ref string yhmqc, ref string yhzbt, ref string users, string _appcode)
         {
             try
             {
@@ -1733,19 +1733,19 @@ namespace SystemVariable
 
                 if (v_AllSystemTable != null && v_AllSystemTable.Rows.Count > 0)
                 {
-                    DataRow rowString = null;
+                    DataRow vDataRow = null;
                     DataRow[] vDataRowArray = v_AllSystemTable.Select("xt_id='" + xtid + "' and fwqdz='" + serverip + "' and fwid='" + serverid + "' and port='" + port + "' and TYRZ_APP_CODE='" + _appcode + "'");
                     if (vDataRowArray != null && vDataRowArray.Length > 0)
                     {
-                        rowString = vDataRowArray[0];
+                        vDataRow = vDataRowArray[0];
                     }
-                    if (rowString != null)
+                    if (vDataRow != null)
                     {
-                        appcode = rowString["app_code"].ToString();
-                        yhmqc = rowString["yhmqc"].ToString();
-                        yhzmc = rowString["yhzname"].ToString();
-                        yhzbt = rowString["yhzbt"].ToString();
-                        users = rowString["users"].ToString();
+                        appcode = vDataRow["app_code"].ToString();
+                        yhmqc = vDataRow["yhmqc"].ToString();
+                        yhzmc = vDataRow["yhzname"].ToString();
+                        yhzbt = vDataRow["yhzbt"].ToString();
+                        users = vDataRow["users"].ToString();
                         if (yhzmc != null && yhzmc.Trim() != "")
                         {
                             flag = false;
@@ -1755,11 +1755,11 @@ namespace SystemVariable
 
                 if (flag)
                 {
-                    string yhzbtlist = DataCommunication.GetInstance().GetUser(serverip, serverid, port, StaticAttrible.YHM, _appcode);
-                    if (yhzbtlist != null && yhzbtlist.Trim() != "" && yhzbtlist.ToUpper().IndexOf("ERROR") < 0)
+                    string xmlstring = DataCommunication.GetInstance().GetUser(serverip, serverid, port, StaticAttrible.YHM, _appcode);
+                    if (xmlstring != null && xmlstring.Trim() != "" && xmlstring.ToUpper().IndexOf("ERROR") < 0)
                     {
                         DataSet vDataSet = new DataSet();
-                        vDataSet.ReadXml(new StringReader(yhzbtlist));
+                        vDataSet.ReadXml(new StringReader(xmlstring));
                         if (vDataSet != null && vDataSet.Tables.Count > 0 && vDataSet.Tables[0].Rows.Count > 0)
                         {
                             // Only the first group counts. If groupnames is empty, Split returns
@@ -1767,11 +1767,11 @@ namespace SystemVariable
                             yhzmc = vDataSet.Tables[0].Rows[0]["groupnames"].ToString().Split(new char[] { ',' })[0];
                             yhmqc = vDataSet.Tables[0].Rows[0]["yhmqc"].ToString();
 
-                            yhzbtlist = DataCommunication.GetInstance().GetGroup(serverip, serverid, port, yhzmc, _appcode);
-                            if (yhzbtlist != null && yhzbtlist.Trim() != "" && yhzbtlist.ToUpper().IndexOf("ERROR") < 0)
+                            xmlstring = DataCommunication.GetInstance().GetGroup(serverip, serverid, port, yhzmc, _appcode);
+                            if (xmlstring != null && xmlstring.Trim() != "" && xmlstring.ToUpper().IndexOf("ERROR") < 0)
                             {
                                 vDataSet = new DataSet();
-                                vDataSet.ReadXml(new StringReader(yhzbtlist));
+                                vDataSet.ReadXml(new StringReader(xmlstring));
                                 if (vDataSet != null && vDataSet.Tables.Count > 0 && vDataSet.Tables[0].Rows.Count > 0)
                                 {
                                     yhzbt = vDataSet.Tables[0].Rows[0]["yhzbt"].ToString();

@@ -18,10 +18,7 @@ namespace SystemVariable
             get { return yhzbt; }
             set { yhzbt = value; }
         }
-        /// <summary>
-        /// The property name is spelt USEERS; renaming it breaks every caller that binds to it.
-        /// </summary>
-        public string USEERS
+        public string USERS
         {
             get { return users; }
             set { users = value; }
