@@ -11,7 +11,7 @@ using static Tests.Harness;
 namespace Tests
 {
     /// <summary>
-    /// The caller API jobs A1-A9 through MainForm's public members, as a host calls them.
+    /// The caller API jobs through MainForm's public members, as a host calls them.
     /// </summary>
     public class ApiTests
     {
@@ -19,7 +19,7 @@ namespace Tests
         const string Svc = "svc";
 
         [Fact]
-        public void A1_GetValueByNameResolvesFromServerThenCache()
+        public void GetValueByNameResolvesFromServerThenCache()
         {
             MainForm vForm = Start();
             Assert.Equal("localhost", vForm.getValueByName("HOST", "1", Ip, Svc, Port, "TA"));
@@ -35,7 +35,7 @@ namespace Tests
         }
 
         [Fact]
-        public void A2_GetValueDataTypeGivesSjlx()
+        public void GetValueDataTypeGivesSjlx()
         {
             MainForm vForm = Start();
             Assert.Equal("NUMBER", vForm.getValueDataType("FLAGS", "1", Ip, Svc, Port, "TA"));
@@ -45,7 +45,7 @@ namespace Tests
         }
 
         [Fact]
-        public void A3_SetValueByNameChangesLaterReads()
+        public void SetValueByNameChangesLaterReads()
         {
             MainForm vForm = Start();
             vForm.getValueByName("HOST", "1", Ip, Svc, Port, "TA");
@@ -56,7 +56,7 @@ namespace Tests
         }
 
         [Fact]
-        public void A4_CreateValueAddsToTheLoadedSystemOnce()
+        public void CreateValueAddsToTheLoadedSystemOnce()
         {
             MainForm vForm = Start();
             Select(vForm, "测试系统一");
@@ -67,7 +67,7 @@ namespace Tests
         }
 
         [Fact]
-        public void A5_GetSystemVariableGivesResolvedPairsAndTheGroup()
+        public void GetSystemVariableGivesResolvedPairsAndTheGroup()
         {
             MainForm vForm = Start();
             List<SKeyValuePair> vPairs = vForm.getSystemVariable("1", Ip, Svc, Port, "TA");
@@ -82,7 +82,7 @@ namespace Tests
         }
 
         [Fact]
-        public void A6_UserGroupIsReadStoredAndSaved()
+        public void UserGroupIsReadStoredAndSaved()
         {
             MainForm vForm = Start();
             Assert.Equal("admin", vForm.getYHZName("1", Ip, Svc, Port, "TA"));
@@ -98,7 +98,7 @@ namespace Tests
         }
 
         [Fact]
-        public void A7_ReturnFlagAnswersWhatAddDictRecorded()
+        public void ReturnFlagAnswersWhatAddDictRecorded()
         {
             MainForm vForm = Start();
             MainForm.AddDict(Ip, Svc, "8090", 1, true);
@@ -111,7 +111,7 @@ namespace Tests
         }
 
         [Fact]
-        public void A8_SaveWritesTheLocalFile()
+        public void SaveWritesTheLocalFile()
         {
             MainForm vForm = Start();
             vForm.getValueByName("HOST", "1", Ip, Svc, Port, "TA");
@@ -121,7 +121,7 @@ namespace Tests
         }
 
         [Fact]
-        public void A9_DisabledAnswersEmptyAndLoadsNothing()
+        public void DisabledAnswersEmptyAndLoadsNothing()
         {
             MainForm vForm = Start(false, false);
             Assert.Empty(Find<TreeList>(vForm, "treeList_SystemVariable").Nodes);

@@ -14,7 +14,7 @@ using static Tests.Harness;
 namespace Tests
 {
     /// <summary>
-    /// The window jobs W1-W13, driven through the controls InitializeComponent names.
+    /// The window jobs, driven through the controls InitializeComponent names.
     /// </summary>
     public class WindowTests
     {
@@ -30,7 +30,7 @@ namespace Tests
         }
 
         [Fact]
-        public void W1_OpenListsTheServersSystemsBetweenTheRoots()
+        public void OpenListsTheServersSystemsBetweenTheRoots()
         {
             MainForm vForm = Start();
             TreeList vTree = Find<TreeList>(vForm, "treeList_SystemVariable");
@@ -39,7 +39,7 @@ namespace Tests
         }
 
         [Fact]
-        public void W2_SelectSystemShowsUserGroupsAndVariables()
+        public void SelectSystemShowsUserGroupsAndVariables()
         {
             MainForm vForm = Start();
             Select(vForm, "测试系统一");
@@ -61,7 +61,7 @@ namespace Tests
         }
 
         [Fact]
-        public void W3_GlobalNodeListsTheHostsPropertiesReadOnly()
+        public void GlobalNodeListsTheHostsPropertiesReadOnly()
         {
             MainForm vForm = Start();
             Select(vForm, "全局变量");
@@ -75,7 +75,7 @@ namespace Tests
         }
 
         [Fact]
-        public void W4_SelectRowFillsTheEditorsAndLocksAPublicRow()
+        public void SelectRowFillsTheEditorsAndLocksAPublicRow()
         {
             MainForm vForm = Start();
             Select(vForm, "测试系统一");
@@ -95,7 +95,7 @@ namespace Tests
         }
 
         [Fact]
-        public void W5_AddAppendsAndFocusesAPrivateRow()
+        public void AddAppendsAndFocusesAPrivateRow()
         {
             MainForm vForm = Start();
             Select(vForm, "测试系统一");
@@ -113,7 +113,7 @@ namespace Tests
         }
 
         [Fact]
-        public void W6_EditedPrivateRowIsWrittenWhenFocusMoves()
+        public void EditedPrivateRowIsWrittenWhenFocusMoves()
         {
             MainForm vForm = Start();
             Select(vForm, "测试系统一");
@@ -137,7 +137,7 @@ namespace Tests
         }
 
         [Fact]
-        public void W7_ValueAndDefaultAreStoredOnEnter()
+        public void ValueAndDefaultAreStoredOnEnter()
         {
             MainForm vForm = Start();
             Select(vForm, "测试系统一");
@@ -154,7 +154,7 @@ namespace Tests
         }
 
         [Fact]
-        public void W8_ListModeFillsTheValuesFromTheDataObject()
+        public void ListModeFillsTheValuesFromTheDataObject()
         {
             MainForm vForm = Start();
             Select(vForm, "测试系统一");
@@ -180,7 +180,7 @@ namespace Tests
         }
 
         [Fact]
-        public void W9_DeleteRemovesThePrivateRowFromGridAndCache()
+        public void DeleteRemovesThePrivateRowFromGridAndCache()
         {
             MainForm vForm = Start();
             Select(vForm, "测试系统一");
@@ -194,7 +194,7 @@ namespace Tests
         }
 
         [Fact]
-        public void W10_SaveWritesTheFileThatTheNextStartReads()
+        public void SaveWritesTheFileThatTheNextStartReads()
         {
             MainForm vForm = Start();
             Select(vForm, "测试系统一");
@@ -211,7 +211,7 @@ namespace Tests
         }
 
         [Fact]
-        public void W11_CloseSavesAndHides()
+        public void CloseSavesAndHides()
         {
             MainForm vForm = Start();
             Select(vForm, "测试系统一");
@@ -230,7 +230,7 @@ namespace Tests
         }
 
         [Fact]
-        public void W12_PickingAnotherGroupStoresItForTheSystem()
+        public void PickingAnotherGroupStoresItForTheSystem()
         {
             MainForm vForm = Start();
             Select(vForm, "测试系统一");
@@ -243,7 +243,7 @@ namespace Tests
         }
 
         [Fact]
-        public void W13_RefreshReloadsFromTheServer()
+        public void RefreshReloadsFromTheServer()
         {
             MainForm vForm = Start();
             Select(vForm, "公用参数");
