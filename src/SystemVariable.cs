@@ -1000,7 +1000,6 @@ namespace SystemVariable
                     DataRow[] vDataRowArray = v_AllSystemTable.Select("XT_ID='" + xtid.ToString() + "' and FWQDZ='" + serverip.ToString() + "' and FWID='" + serverid.ToString() + "' and PORT='" + port.ToString() + "' and TYRZ_APP_CODE='"+_appcode+"'");
                     if (vDataRowArray != null && vDataRowArray.Length > 0)
                     {
-                        string oldappcode = Convert.ToString(vDataRowArray[0]["APP_CODE"]);
                         foreach (DataRow r in v_AllSystemTable.Rows)
                         {
                             if (r == vDataRowArray[0])
